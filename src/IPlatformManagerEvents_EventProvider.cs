@@ -15,7 +15,7 @@ namespace TrustedPlatformManager
             System.Runtime.InteropServices.ComTypes.IConnectionPoint pCP = null;
             System.Guid _uuidOfTypeEvents = new System.Guid(new byte[] { 0x62, 0x45, 0x59, 0xCD, 0xEB, 0x3A, 0xB6, 0x4D, 0xA2, 0x27, 0xFB, 0x70, 0xBF, 0xDD, 0x35, 0xB1 });
             m_ConnectionPointContainer.FindConnectionPoint(ref _uuidOfTypeEvents, out pCP);
-            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)pCP;
+            m_ConnectionPoint = pCP;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
