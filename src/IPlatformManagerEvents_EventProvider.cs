@@ -12,7 +12,7 @@ namespace TrustedPlatformManager
 
         private void Init()
         {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint pCP = null;
+            System.Runtime.InteropServices.ComTypes.IConnectionPoint pCP;
             System.Guid _uuidOfTypeEvents = new System.Guid(new byte[] { 0x62, 0x45, 0x59, 0xCD, 0xEB, 0x3A, 0xB6, 0x4D, 0xA2, 0x27, 0xFB, 0x70, 0xBF, 0xDD, 0x35, 0xB1 });
             m_ConnectionPointContainer.FindConnectionPoint(ref _uuidOfTypeEvents, out pCP);
             m_ConnectionPoint = pCP;
@@ -32,7 +32,7 @@ namespace TrustedPlatformManager
                     if (m_ConnectionPoint == null) Init();
 
                     IPlatformManagerEvents_SinkHelper eventSink = new IPlatformManagerEvents_SinkHelper();
-                    int cookie = 0;
+                    int cookie;
 
                     // If Advise throws, the sink is never added to the list. The cookie it returns
                     // is what Unadvise needs on remove.
